@@ -10,7 +10,6 @@ using ImprtIShop4.Model;
 using ImprtIShop4.BLL;
 using ImprtIShop4.Dal;
 using ImprteShop.Com;
-using LicenseHelper.VipEncryptLibInvoker;
 
 namespace ImprtIShop4
 {
