@@ -77,9 +77,9 @@ namespace ImprtIShop4
             bool istrue = chkAll.Checked;
             for (int i = 0; i < dgvTables.Rows.Count; i++)
             {
-                // Writes the tick as the strings "true" and "false", matching the string
-                // comparisons used by export and import.
-                dgvTables.Rows[i].Cells[2].Value = istrue ? "true" : "false";
+                // Writes the tick as the bool that TableFile.Selected holds; export and import
+                // read it back as the text "True" or "False".
+                dgvTables.Rows[i].Cells[2].Value = istrue;
             }
         }
 
@@ -386,7 +386,7 @@ namespace ImprtIShop4
 
                 if (!System.IO.File.Exists(FinalName))
                 {
-                    dgvTables.Rows[i].Cells[2].Value = "false";
+                    dgvTables.Rows[i].Cells[2].Value = false;
                     errMsg += dgvTables.Rows[i].Cells["Name"].EditedFormattedValue.ToString().Trim() + " 无导入文件!\n";
                 }
             }
