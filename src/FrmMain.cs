@@ -111,6 +111,7 @@ namespace ImprtIShop4
             dgvTables.Columns["Selected"].HeaderText = "选择";
             dgvTables.Columns["NameE"].HeaderText = "英文名称";
             dgvTables.Columns["NameE"].Visible = false;
+            dgvTables.Columns["Selected"].ReadOnly = false;
             // With business data every table is forced selected and the grid is locked, so all
             // tables are imported together.
             if (isWithBusi)

@@ -60,6 +60,24 @@ namespace ImprtIShop4.Tests
         }
 
         [Fact]
+        public void ClickingATick_SelectsThatTableOnly()
+        {
+            using (FrmMain form = Start())
+            {
+                DataGridView grid = Field<DataGridView>(form, "dgvTables");
+                DataGridViewCell cell = grid.Rows[1].Cells["Selected"];
+                grid.CurrentCell = cell;
+
+                typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { new DataGridViewCellEventArgs(cell.ColumnIndex, cell.RowIndex) });
+
+                Assert.Equal("True", cell.EditedFormattedValue.ToString());
+                grid.EndEdit();
+                Assert.Equal(new[] { 2 }, Tables(form).Where(t => t.Selected).Select(t => t.Id));
+            }
+        }
+
+        [Fact]
         public void CheckAllFileExists_NamesAndUnticksTheTableWhoseFileIsMissing()
         {
             using (FrmMain form = Start())
