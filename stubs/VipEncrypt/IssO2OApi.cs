@@ -2,7 +2,8 @@
 // names), which no package registry serves. It holds only the members that importBll calls, written
 // from those callers: it really encrypts, with its own scheme (AES-256-CBC keyed from the user and
 // password handed to InitPosApi_ESXN, fixed IV so one text always gives one cipher, as Base64 text),
-// not the vendor's, so what it writes is readable only through it.
+// not the vendor's, so what it writes is readable only through it. Before InitPosApi_ESXN is called it
+// uses the key that an empty user and password would give.
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -11,14 +12,19 @@ namespace Sixun.CloudyVipEncryptLib
 {
     public static class IssO2OApi
     {
-        private static byte[] key;
+        private static byte[] key = MakeKey("", "");
 
         public static void InitPosApi_ESXN(string server, string dbName, Func<string, object> excuteSingle, Action<string> writeLog,
             string user, string password)
         {
+            key = MakeKey(user, password);
+        }
+
+        private static byte[] MakeKey(string user, string password)
+        {
             using (SHA256 sha = SHA256.Create())
             {
-                key = sha.ComputeHash(Encoding.UTF8.GetBytes(user + "\n" + password));
+                return sha.ComputeHash(Encoding.UTF8.GetBytes(user + "\n" + password));
             }
         }
 
@@ -34,10 +40,6 @@ namespace Sixun.CloudyVipEncryptLib
 
         private static string Transform(string text, bool isEncrypt)
         {
-            if (key == null)
-            {
-                throw new InvalidOperationException("InitPosApi_ESXN has not been called.");
-            }
             using (Aes aes = Aes.Create())
             {
                 aes.Key = key;
