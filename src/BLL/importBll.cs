@@ -168,6 +168,7 @@ namespace ImprtIShop4.BLL
             {
                 sJoinValuses = string.Empty;
                 decimal iYueDouble = 0;
+                int saveAmtIndex = -1;
                 string card_id = "", card_no = "", card_type = "", oper_id = "1001";
                 decimal now_acc_num = 0;
                 string branch_no = "0000";
@@ -438,7 +439,8 @@ namespace ImprtIShop4.BLL
                             }
                             else if (dc.ColumnName == "save_amt")
                             {
-                                sJoinValuses += "'{0}',";
+                                saveAmtIndex = sJoinValuses.Length + 1;
+                                sJoinValuses += "'',";
                             }
                             else if (dc.ColumnName == "consum_amt" || dc.ColumnName == "consum_count")
                             {
@@ -492,7 +494,7 @@ namespace ImprtIShop4.BLL
                                     oper_id = objValue.ToString().Replace("'", "");
                                 }
                             }
-                            else if (dc.ColumnName == "brach_no")
+                            else if (dc.ColumnName == "branch_no")
                             {
                                 if (objValue == null || objValue.ToString().Trim() == "")
                                 {
@@ -567,6 +569,10 @@ namespace ImprtIShop4.BLL
                 }
 
                 sJoinValuses = sJoinValuses.Substring(0, sJoinValuses.Length - 1);
+                if (saveAmtIndex >= 0)
+                {
+                    sJoinValuses = sJoinValuses.Insert(saveAmtIndex, iYueDouble.ToString());
+                }
 
                 sSql = " INSERT INTO " + tablename + "(" + sJoinColumns + ")   values(" + sJoinValuses + ")";
                 ErorrLog.WriteOtherLog("insertSql", sSql + "\r\n");
@@ -582,8 +588,8 @@ namespace ImprtIShop4.BLL
                     {
                         listCommandInfo.Add("IF NOT EXISTS(SELECT flow_id FROM t_rm_vip_acclist WHERE   card_id='" + card_id + "' and card_no='" + card_no + "' and memo='初始积分导入')  INSERT INTO t_rm_vip_acclist(card_id, card_no, card_type, branch_no, flow_no, remain_acc,acc_num,db_flag,  oper_type,oper_id,ope_date,oper_des,memo)  VALUES('" + card_id + "', '" + card_no + "','" + card_type + "','" + branch_no + "','',"+now_acc_num+"," + now_acc_num + ",1, '2', '" + oper_id + "',getdate(),'','初始积分导入')");
                     }
-                    listCommandInfo.Add(string.Format(sSql, iYueDouble));
-                    ErorrLog.WriteOtherLog("insertSql", string.Format(sSql, iYueDouble) + "\r\n");
+                    listCommandInfo.Add(sSql);
+                    ErorrLog.WriteOtherLog("insertSql", sSql + "\r\n");
                 }
                 else
                 {
@@ -831,8 +837,12 @@ namespace ImprtIShop4.BLL
             {
                 StreamReader sr = new StreamReader(fs, Encoding.UTF8);
                 string data = string.Empty;
-                while ((data = sr.ReadLine()) != null && data != "")
+                while ((data = sr.ReadLine()) != null)
                 {
+                    if (data == "")
+                    {
+                        continue;
+                    }
                     if (SICommFunc.appinfo.Product == Model.Product.eWeight5)
                     {
                         data = data + "\t\t\t\t\t\t\t\t\t\t";
@@ -992,6 +1002,7 @@ namespace ImprtIShop4.BLL
                 Application.DoEvents();
             }
             worksheet.Columns.EntireColumn.AutoFit();//列宽自适应 
+            bool saved = true;
             if (saveFileName != "")
             {
                 try
@@ -1002,11 +1013,12 @@ namespace ImprtIShop4.BLL
                 catch (Exception ex)
                 {
                     MessageBox.Show("导出文件时出错,文件可能正被打开！\n" + ex.Message, "");
+                    saved = false;
                 }
             }
             excel.Quit();
             GC.Collect();
-            return true;
+            return saved;
         }
 
         /// <summary>
@@ -1022,8 +1034,14 @@ namespace ImprtIShop4.BLL
             conn.Open();
             OleDbDataAdapter oda = new OleDbDataAdapter(strExcel, conn);
             DataSet ds = new DataSet();
-            oda.Fill(ds, "[Sheet1$]");
-            conn.Close();
+            try
+            {
+                oda.Fill(ds, "[Sheet1$]");
+            }
+            finally
+            {
+                conn.Close();
+            }
             return ds.Tables[0];
         }
 

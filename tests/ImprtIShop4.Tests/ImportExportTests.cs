@@ -100,8 +100,8 @@ namespace ImprtIShop4.Tests
         [InlineData(Product.eShopXN6)]
         public void ImportVipInfo_TurnsBalanceAndPointsIntoFlowRows(Product product)
         {
-            // "86420.-" is a balance of 100 in the form that importBll.Decrypt reads.
-            string file = WriteFile("t_rm_vip_info.txt", "V001\tC001\t01\t张三\t86420.-\t13800000000\t\t\t\t\t\t50\t\t2024/01/02 00:00:00");
+            // "86420.-" is a balance of 100 in the form that importBll.Decrypt reads; the name holds braces.
+            string file = WriteFile("t_rm_vip_info.txt", "V001\tC001\t01\t张{三}\t86420.-\t13800000000\t\t\t\t\t\t50\t\t2024/01/02 00:00:00");
 
             Import("t_rm_vip_info", file, product);
 
@@ -110,7 +110,7 @@ namespace ImprtIShop4.Tests
             DataRow acc = Rows("t_rm_vip_acclist").Single();
             Assert.Equal(new object[] { "V001", "C001", 100m, 100m, "初始余额导入" }, new[] { save["card_id"], save["card_no"], save["consum_amt"], save["remain_amt"], save["memo"] });
             Assert.Equal(new object[] { "V001", 50m, "初始积分导入" }, new[] { acc["card_id"], acc["acc_num"], acc["memo"] });
-            Assert.Equal(new object[] { "100", "50", "0", "1001" }, new[] { vip["save_amt"], vip["acc_num"], vip["dec_num"], vip["oper_id"] });
+            Assert.Equal(new object[] { "张{三}", "100", "50", "0", "1001" }, new[] { vip["vip_name"], vip["save_amt"], vip["acc_num"], vip["dec_num"], vip["oper_id"] });
             bool xn6 = product == Product.eShopXN6;
             Assert.Equal(xn6 ? IssO2OApi.MoneyEncrypt("100", true) : "86420.-", vip["residual_amt"]);
             Assert.Equal(xn6 ? IssO2OApi.PhoneEncrypt("13800000000", true) : "13800000000", vip["mobile"]);
