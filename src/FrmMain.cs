@@ -441,6 +441,7 @@ namespace ImprtIShop4
             }
             progressBar.Maximum = dgvTables.Rows.Count - 1;
 
+            bool isImport = false;
             for (int i = 0; i < dgvTables.Rows.Count; i++)
             {
                 progressBar.Value = i;
@@ -452,7 +453,6 @@ namespace ImprtIShop4
                     // only "txt", so index 0 is the only choice.
                     string fileFullPath = filePath + "\\" + tablename + ".txt";
                     DataTable dtImport = new DataTable();
-                    bool isImport = false;
                     // Sale flow and pay flow are loaded as a pair and handed to one InsertData
                     // call, because the two tables are imported together rather than one by one.
                     if (tablename == "t_rm_saleflow" || tablename == "t_rm_payflow")
@@ -612,7 +612,7 @@ namespace ImprtIShop4
         private void btnBackPath_Click(object sender, EventArgs e)
         {
             #region 判断IP
-            var hostName = SICommFunc.appinfo.ServiceName;//配置文件所在IP
+            var hostName = SICommFunc.appinfo.ServiceName.Split('\\')[0];//配置文件所在IP，去掉实例名
             IPAddress[] AddressList;
             if (hostName == ".")
             {
@@ -649,10 +649,10 @@ namespace ImprtIShop4
 
             }
 
-            if (SICommFunc.appinfo.ServiceName == ".")
+            if (hostName == ".")
             {
             }
-            else if (SICommFunc.appinfo.ServiceName == "127.0.0.1")
+            else if (hostName == "127.0.0.1")
             {
             }
             else
@@ -660,8 +660,8 @@ namespace ImprtIShop4
                 // Otherwise the configured server must name this computer, by host name or by
                 // first address, and that address must equal this computer's, because the backup
                 // path is a path on the database server.
-                if ((SICommFunc.appinfo.ServiceName.Trim().ToUpper() == Dns.GetHostName().ToUpper() ||
-                    SICommFunc.appinfo.ServiceName.Trim() == ipA) && ipA == ipA2)
+                if ((hostName.Trim().ToUpper() == Dns.GetHostName().ToUpper() ||
+                    hostName.Trim() == ipA) && ipA == ipA2)
                 {
                 }
                 else

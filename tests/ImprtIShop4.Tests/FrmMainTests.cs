@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using ImprteShop.Com;
 using ImprtIShop4.Model;
 using Xunit;
 
@@ -74,6 +75,37 @@ namespace ImprtIShop4.Tests
                 Assert.Equal("True", cell.EditedFormattedValue.ToString());
                 grid.EndEdit();
                 Assert.Equal(new[] { 2 }, Tables(form).Where(t => t.Selected).Select(t => t.Id));
+            }
+        }
+
+        [Fact]
+        public void BackupPath_ForANamedInstanceOnThisComputer_NamesTheBackupFile()
+        {
+            string serviceName = SICommFunc.appinfo.ServiceName;
+            SICommFunc.appinfo.ServiceName = "127.0.0.1\\SQLEXPRESS";
+            // Picks the folder in whichever dialog the click opens.
+            Timer closer = new Timer { Interval = 200 };
+            closer.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => !(f is FrmMain)).ToList())
+                {
+                    open.DialogResult = DialogResult.OK;
+                }
+            };
+            try
+            {
+                using (FrmMain form = Start())
+                {
+                    closer.Start();
+                    typeof(FrmMain).GetMethod("btnBackPath_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, null });
+
+                    Assert.Matches(@"\\eShop4\d{12}\.dat$", Field<TextBox>(form, "txtBackPath").Text);
+                }
+            }
+            finally
+            {
+                closer.Dispose();
+                SICommFunc.appinfo.ServiceName = serviceName;
             }
         }
 
