@@ -589,7 +589,6 @@ namespace ImprtIShop4.BLL
                         listCommandInfo.Add("IF NOT EXISTS(SELECT flow_id FROM t_rm_vip_acclist WHERE   card_id='" + card_id + "' and card_no='" + card_no + "' and memo='初始积分导入')  INSERT INTO t_rm_vip_acclist(card_id, card_no, card_type, branch_no, flow_no, remain_acc,acc_num,db_flag,  oper_type,oper_id,ope_date,oper_des,memo)  VALUES('" + card_id + "', '" + card_no + "','" + card_type + "','" + branch_no + "','',"+now_acc_num+"," + now_acc_num + ",1, '2', '" + oper_id + "',getdate(),'','初始积分导入')");
                     }
                     listCommandInfo.Add(sSql);
-                    ErorrLog.WriteOtherLog("insertSql", sSql + "\r\n");
                 }
                 else
                 {
