@@ -44,7 +44,7 @@ namespace ImprtIShop4.BLL
                 importDal.InsertData(listCommandInfo);
             }
 
-            DataTable insertdt = new DataTable();
+            DataTable insertdt;
             if (tablename == "t_rm_vip_info")
             {
                 if (insertoridt.Columns.Contains("face_id"))
@@ -65,7 +65,6 @@ namespace ImprtIShop4.BLL
                         insertdt.ImportRow(insertoridt.Rows[j]);
                     }
                     ExcuteLimitInsertData(insertdt, tablename);
-                    insertdt = new DataTable();
                     insertdt = insertoridt.Clone();
                 }
 
@@ -209,7 +208,7 @@ namespace ImprtIShop4.BLL
                         }
                         catch (Exception ex1)
                         {
-                            sJoinValuses += ((decimal)0 + ",");
+                            sJoinValuses += (0 + ",");
                             ErorrLog.WriteErrorLog(string.Format("在导入表{0}的列{1}的值[{2}]转换为小数(Decimal)异常:{3}", tablename, dc.ColumnName, dr[dc.ColumnName], ex1.Message));
                         }
                         continue;
@@ -650,9 +649,6 @@ namespace ImprtIShop4.BLL
         {
             List<string> listCommandInfo = new List<string>();
             string sSql = string.Empty;
-            string sJoinColumns = string.Empty;
-            string sJoinValuses = string.Empty;
-            DbHelper dh = new DbHelper();
             #region   导入商品方式
             if (tname == "t_rm_saleflow")
             {
@@ -748,7 +744,6 @@ namespace ImprtIShop4.BLL
         {
             List<string> listCommandInfo = new List<string>();
             string sSql = string.Empty;
-            DbHelper dh = new DbHelper();
 
             sSql = " Truncate Table  t_im_flow";
             listCommandInfo.Add(sSql);
