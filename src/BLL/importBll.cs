@@ -166,7 +166,7 @@ namespace ImprtIShop4.BLL
             foreach (DataRow dr in insertdt.Rows)
             {
                 sJoinValuses = string.Empty;
-                decimal iYueDouble = 0;
+                decimal balance = 0;
                 int saveAmtIndex = -1;
                 string card_id = "", card_no = "", card_type = "", oper_id = "1001";
                 decimal now_acc_num = 0;
@@ -399,12 +399,12 @@ namespace ImprtIShop4.BLL
                                 }
                                 else
                                 {
-                                    iYueDouble = Decrypt(objValue.ToString());
+                                    balance = Decrypt(objValue.ToString());
                                     string residualAmt = objValue.ToString().Replace("'", "");
                                     if (SICommFunc.appinfo.Product == Model.Product.eShopXN6)
                                     {
                                         IssO2OApi.InitPosApi_ESXN(SICommFunc.appinfo.ServiceName, SICommFunc.appinfo.DbName, ExcuteSingle, WriteLog, "YOUR_API_USER", "YOUR_API_PASSWORD");
-                                        residualAmt = IssO2OApi.MoneyEncrypt(iYueDouble.ToString(), true);
+                                        residualAmt = IssO2OApi.MoneyEncrypt(balance.ToString(), true);
                                     }
                                     sJoinValuses += ("'" + residualAmt + "',");
                                 }
@@ -570,7 +570,7 @@ namespace ImprtIShop4.BLL
                 sJoinValuses = sJoinValuses.Substring(0, sJoinValuses.Length - 1);
                 if (saveAmtIndex >= 0)
                 {
-                    sJoinValuses = sJoinValuses.Insert(saveAmtIndex, iYueDouble.ToString());
+                    sJoinValuses = sJoinValuses.Insert(saveAmtIndex, balance.ToString());
                 }
 
                 sSql = " INSERT INTO " + tablename + "(" + sJoinColumns + ")   values(" + sJoinValuses + ")";
@@ -578,9 +578,9 @@ namespace ImprtIShop4.BLL
                 if (tablename == "t_rm_vip_info")
                 {
                     //导入会员的余额处理为消费流水
-                    if (iYueDouble>0)
+                    if (balance>0)
                     {
-                        listCommandInfo.Add("IF NOT EXISTS(SELECT flow_id FROM t_rm_vip_savelist WHERE  card_id='"+ card_id + "' and card_no='"+ card_no + "' and memo='初始余额导入') INSERT INTO t_rm_vip_savelist(card_id,  card_no, card_type, branch_no, flow_no, consum_amt, remain_amt,db_flag, oper_des, oper_type, oper_id, ope_date, memo, sale_qty,  com_flag)  VALUES('" + card_id + "', '" + card_no + "','" + card_type + "','" + branch_no + "','', " + iYueDouble + "," + iYueDouble + ", 1,    '初始余额导入',  '4','" + oper_id + "',getdate(),'初始余额导入',0,0)");
+                        listCommandInfo.Add("IF NOT EXISTS(SELECT flow_id FROM t_rm_vip_savelist WHERE  card_id='"+ card_id + "' and card_no='"+ card_no + "' and memo='初始余额导入') INSERT INTO t_rm_vip_savelist(card_id,  card_no, card_type, branch_no, flow_no, consum_amt, remain_amt,db_flag, oper_des, oper_type, oper_id, ope_date, memo, sale_qty,  com_flag)  VALUES('" + card_id + "', '" + card_no + "','" + card_type + "','" + branch_no + "','', " + balance + "," + balance + ", 1,    '初始余额导入',  '4','" + oper_id + "',getdate(),'初始余额导入',0,0)");
                     }
                     //导入会员的积分处理为消费流水
                     if (now_acc_num > 0)
