@@ -79,7 +79,7 @@ namespace ImprtIShop4
             {
                 // Writes the tick as the bool that TableFile.Selected holds; export and import
                 // read it back as the text "True" or "False".
-                dgvTables.Rows[i].Cells[2].Value = istrue;
+                dgvTables.Rows[i].Cells["Selected"].Value = istrue;
             }
         }
 
@@ -147,9 +147,9 @@ namespace ImprtIShop4
         //设置选中行是否只读
         private void dgvtables_CellEnter(object sender,DataGridViewCellEventArgs e)
         {
-            // Only column 2, the selection tick, can be edited; the Id and name cells are locked
-            // as the cursor enters them.
-            if (dgvTables.CurrentCell.ColumnIndex == 2)
+            // Only the selection tick can be edited; the Id and name cells are locked as the cursor
+            // enters them.
+            if (dgvTables.CurrentCell.ColumnIndex == dgvTables.Columns["Selected"].Index)
             {
                 dgvTables.CurrentCell.ReadOnly = false;
             }
@@ -234,8 +234,7 @@ namespace ImprtIShop4
         /// </summary>
         private bool XNProduceIsVipIsolateMode()
         {
-            bool isConf = ImprtIShop4.BLL.importBll.CheckVipIsIsolateMode();
-            return isConf;
+            return importBll.CheckVipIsIsolateMode();
         }
 
         //得到全部数据库表
@@ -286,7 +285,7 @@ namespace ImprtIShop4
                 // counted.
                 if (dgvTables.Rows[i].Cells["Selected"].EditedFormattedValue.ToString().Trim().ToLower().Equals("true"))
                 {
-                    string tablename = dgvTables.Rows[i].Cells["NameE"].EditedFormattedValue.ToString().Trim(); ;
+                    string tablename = dgvTables.Rows[i].Cells["NameE"].EditedFormattedValue.ToString().Trim();
 
                     Count++;
                     // Each table goes to its own file named after the English table name in the
@@ -382,12 +381,12 @@ namespace ImprtIShop4
                     continue;
                 }
 
-                tableName = dgvTables.Rows[i].Cells["NameE"].EditedFormattedValue.ToString().Trim(); ;
+                tableName = dgvTables.Rows[i].Cells["NameE"].EditedFormattedValue.ToString().Trim();
                 FinalName = string.Format(fullName, tableName);
 
                 if (!System.IO.File.Exists(FinalName))
                 {
-                    dgvTables.Rows[i].Cells[2].Value = false;
+                    dgvTables.Rows[i].Cells["Selected"].Value = false;
                     errMsg += dgvTables.Rows[i].Cells["Name"].EditedFormattedValue.ToString().Trim() + " 无导入文件!\n";
                 }
             }
@@ -447,12 +446,12 @@ namespace ImprtIShop4
                 progressBar.Value = i;
                 if (!dgvTables.Rows[i].Cells["Selected"].EditedFormattedValue.ToString().Trim().ToLower().Equals("false"))
                 {
-                    string tablename = dgvTables.Rows[i].Cells["NameE"].EditedFormattedValue.ToString().Trim(); ;
+                    string tablename = dgvTables.Rows[i].Cells["NameE"].EditedFormattedValue.ToString().Trim();
                   
                     // The import path always uses the .txt extension; the file type list holds
                     // only "txt", so index 0 is the only choice.
                     string fileFullPath = filePath + "\\" + tablename + ".txt";
-                    DataTable dtImport = new DataTable();
+                    DataTable dtImport;
                     // Sale flow and pay flow are loaded as a pair and handed to one InsertData
                     // call, because the two tables are imported together rather than one by one.
                     if (tablename == "t_rm_saleflow" || tablename == "t_rm_payflow")
